@@ -217,6 +217,12 @@ namespace ECRProxy
 					catch { this.m_HolderName = ""; };
 					try { this.m_IssName = this.m_pECRLibcls.getIssName(); }
 					catch { this.m_IssName = ""; };
+					try { this.m_TextHost = this.m_pECRLibcls.getTextHost(); }
+					catch { this.m_TextHost = ""; };
+					try { this.m_OperType = this.m_pECRLibcls.getOperType(); }
+					catch { this.m_OperType = 0; };
+					try { this.m_CurrencyCode = this.m_pECRLibcls.getCurrencyCode(); }
+					catch { this.m_CurrencyCode = 0; };
 					try { this.m_BatchNum = this.m_pECRLibcls.getBatchNum(); }
 					catch { this.m_BatchNum = 0; };
 					try { this.m_TotalAmount = this.m_pECRLibcls.getTotalAmount(); }
@@ -279,7 +285,13 @@ namespace ECRProxy
 			try
 			{
 				this.m_pECRLibcls = new ECRLibcls(this.m_eComType); // Create class instance
-				try { this.m_pECRLibcls.setPortComm(this.m_PortName, this.m_BaudRate); }
+				try
+				{
+					if (this.m_eComType == ECRLibcls.eComType.ETH)
+						this.m_pECRLibcls.setSocketComm(this.m_Hostname, this.m_PortNumber);
+					else
+						this.m_pECRLibcls.setPortComm(this.m_PortName, this.m_BaudRate);
+				}
 				finally
 				{ // Update error info
 					// The library reports its outcome through _Result rather than by throwing. The
