@@ -322,19 +322,13 @@ namespace ECRProxy
 			}
 			catch (ECRCommXLib.TransportException Ex)
 			{
-				if (this.m_pECRLibcls._Result != null)
-				{
-					this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
-					this.m_MessageError = Ex.Message;
-				}
+				this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
+				this.m_MessageError = Ex.Message;
 			}
 			catch (Exception Ex)
 			{
-				if (this.m_pECRLibcls._Result != null)
-				{
-					this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
-					this.m_MessageError = Ex.Message;
-				}
+				this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
+				this.m_MessageError = Ex.Message;
 			}
 			finally
 			{
@@ -434,19 +428,13 @@ namespace ECRProxy
 				}
 				catch (ECRCommXLib.TransportException Ex)
 				{
-					if (this.m_pECRLibcls._Result != null)
-					{
-						this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
-						this.m_MessageError = Ex.Message;
-					}
+					this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
+					this.m_MessageError = Ex.Message;
 				}
 				catch (Exception Ex)
 				{
-					if (this.m_pECRLibcls._Result != null)
-					{
-						this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
-						this.m_MessageError = Ex.Message;
-					}
+					this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
+					this.m_MessageError = Ex.Message;
 				}
 				return false;
 			}
@@ -494,19 +482,13 @@ namespace ECRProxy
 				}
 				catch (ECRCommXLib.TransportException Ex)
 				{
-					if (this.m_pECRLibcls._Result != null)
-					{
-						this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
-						this.m_MessageError = Ex.Message;
-					}
+					this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
+					this.m_MessageError = Ex.Message;
 				}
 				catch (Exception Ex)
 				{
-					if (this.m_pECRLibcls._Result != null)
-					{
-						this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
-						this.m_MessageError = Ex.Message;
-					}
+					this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
+					this.m_MessageError = Ex.Message;
 				}
 				return false;
 			}
@@ -550,19 +532,13 @@ namespace ECRProxy
 				}
 				catch (ECRCommXLib.TransportException Ex)
 				{
-					if (this.m_pECRLibcls._Result != null)
-					{
-						this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
-						this.m_MessageError = Ex.Message;
-					}
+					this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
+					this.m_MessageError = Ex.Message;
 				}
 				catch (Exception Ex)
 				{
-					if (this.m_pECRLibcls._Result != null)
-					{
-						this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
-						this.m_MessageError = Ex.Message;
-					}
+					this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
+					this.m_MessageError = Ex.Message;
 				}
 				return false;
 			}
@@ -606,19 +582,13 @@ namespace ECRProxy
 				}
 				catch (ECRCommXLib.TransportException Ex)
 				{
-					if (this.m_pECRLibcls._Result != null)
-					{
-						this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
-						this.m_MessageError = Ex.Message;
-					}
+					this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
+					this.m_MessageError = Ex.Message;
 				}
 				catch (Exception Ex)
 				{
-					if (this.m_pECRLibcls._Result != null)
-					{
-						this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
-						this.m_MessageError = Ex.Message;
-					}
+					this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
+					this.m_MessageError = Ex.Message;
 				}
 				return false;
 			}
@@ -651,19 +621,13 @@ namespace ECRProxy
 				}
 				catch (ECRCommXLib.TransportException Ex)
 				{
-					if (this.m_pECRLibcls._Result != null)
-					{
-						this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
-						this.m_MessageError = Ex.Message;
-					}
+					this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
+					this.m_MessageError = Ex.Message;
 				}
 				catch (Exception Ex)
 				{
-					if (this.m_pECRLibcls._Result != null)
-					{
-						this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
-						this.m_MessageError = Ex.Message;
-					}
+					this.m_CodeError = Pos.ERR_CODE_INVALID_KEY;
+					this.m_MessageError = Ex.Message;
 				}
 				return false;
 			}
